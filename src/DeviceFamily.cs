@@ -1,0 +1,10 @@
+namespace dalnefen.Toolkit.Uwp
+{
+    public enum DeviceFamily
+    {
+        Mobile,
+        Desktop,
+        Xbox,
+        Other
+    }
+}
