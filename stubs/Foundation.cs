@@ -63,7 +63,7 @@ namespace Windows.Foundation
             _task = task;
         }
 
-        public void Cancel() => _canceled = !_task.IsCompleted;
+        public void Cancel() => _canceled |= !_task.IsCompleted;
 
         public void Close() { }
 
