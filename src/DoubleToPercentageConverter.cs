@@ -15,8 +15,8 @@ namespace dalnefen.Toolkit.Uwp
             if (value is double d)
                 return (d / this.Max * 100).ToString("0") + " %";
                 
-            // Non-double input is passed through as text; null input throws here.
-            return value.ToString();
+            // Non-double input is passed through as text; null input gives null.
+            return value?.ToString();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, string language)
