@@ -21,7 +21,7 @@ namespace dalnefen.Toolkit.Uwp
         /// For example input "9FB5" will output "龵"
         /// </remarks>
         /// <param name="literal">Unicode string, such as 9FB5</param>
-        static Regex rx = new Regex(@"\\[uU]([0-9A-F]{4})");
+        static Regex rx = new Regex(@"\\[uU]([0-9A-Fa-f]{4})");
         public static string ToUnicode(this string literal)
         {
             return rx.Replace("\\u" + literal, match => (((char)int.Parse(match.Value.Substring(2), System.Globalization.NumberStyles.HexNumber))).ToString(System.Globalization.CultureInfo.InvariantCulture));
