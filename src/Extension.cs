@@ -50,8 +50,10 @@ namespace dalnefen.Toolkit.Uwp
         public static async Task<string> ExtractTextAsync(this SoftwareBitmap bitmap)
         {
             // TryCreateFromUserProfileLanguages returns null when none of the user's languages are
-            // supported, in which case the next line throws.
+            // supported, in which case there is no text to give.
             var engine = OcrEngine.TryCreateFromUserProfileLanguages();
+            if (engine == null)
+                return string.Empty;
             var ret = await engine.RecognizeAsync(bitmap);
             return ret.Text;
         }
