@@ -13,15 +13,15 @@ namespace dalnefen.Toolkit.Uwp
         private static Random random = new Random();
         private AsyncOperationCompletedHandler<T> _completed;
         private uint _id;
-        private T _buffer;
+        private T _result;
         public CompletedAsyncOperation(T result)
         {
             // Id is random, so two instances are not guaranteed distinct ids.
             _id = (uint)random.Next(100000, 10000000);
-            _buffer = result;
+            _result = result;
         }
 
-        public T GetResults() => _buffer;
+        public T GetResults() => _result;
         public AsyncOperationCompletedHandler<T> Completed 
         {  
             get => _completed; 
