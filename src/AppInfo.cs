@@ -42,15 +42,15 @@ namespace dalnefen.Toolkit.Uwp
 
                 // Each field is masked and shifted down, e.g. 0x000A000000004A61 gives
                 // 10.0.0.19041.
-                var version = (v & 0xFFFF000000000000L) >> 48;
+                var major = (v & 0xFFFF000000000000L) >> 48;
 
-                var major = (v & 0x0000FFFF00000000L) >> 32;
+                var minor = (v & 0x0000FFFF00000000L) >> 32;
 
-                var minor = (v & 0x00000000FFFF0000L) >> 16;
+                var build = (v & 0x00000000FFFF0000L) >> 16;
 
-                var build = v & 0x000000000000FFFFL;
+                var revision = v & 0x000000000000FFFFL;
 
-                return $"{version}.{major}.{minor}.{build}";
+                return $"{major}.{minor}.{build}.{revision}";
             }
         }
 
