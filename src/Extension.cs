@@ -14,6 +14,7 @@ namespace dalnefen.Toolkit.Uwp
 {
     public static class Extension
     {
+        static Regex rx = new Regex(@"\\[uU]([0-9A-Fa-f]{4})");
         /// <summary>
         /// Char converter.
         /// </summary>
@@ -21,10 +22,9 @@ namespace dalnefen.Toolkit.Uwp
         /// For example input "9FB5" will output "龵"
         /// </remarks>
         /// <param name="literal">Unicode string, such as 9FB5</param>
-        static Regex rx = new Regex(@"\\[uU]([0-9A-Fa-f]{4})");
         public static string ToUnicode(this string literal)
         {
-            return rx.Replace("\\u" + literal, match => (((char)int.Parse(match.Value.Substring(2), System.Globalization.NumberStyles.HexNumber))).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            return rx.Replace("\\u" + literal, match => ((char)int.Parse(match.Value.Substring(2), System.Globalization.NumberStyles.HexNumber)).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         private static readonly ResourceLoader RL = new ResourceLoader();
         public static string Translate(this string key)
