@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices.WindowsRuntime;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Windows.ApplicationModel.DataTransfer;
@@ -62,9 +61,6 @@ namespace dalnefen.Toolkit.Uwp
             RenderTargetBitmap renderTargetBitmap = new RenderTargetBitmap();
             await renderTargetBitmap.RenderAsync(element);
             var pixelBuffer = await renderTargetBitmap.GetPixelsAsync();
-            // Copies the pixel buffer into an array that is not used afterwards; the bitmap is
-            // filled from the buffer itself.
-            var pixels = pixelBuffer.ToArray();
 
             // RenderTargetBitmap pixels are BGRA8 premultiplied; alpha is ignored because OCR
             // needs only colour.
