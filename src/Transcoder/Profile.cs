@@ -30,42 +30,36 @@ namespace dalnefen.Toolkit.Uwp.Transcoder
             {
                 var profiles = new Dictionary<string, Func<AudioEncodingQuality, MediaEncodingProfile>>();
 
-                var createAlac = ProfileEx.Create("CreateAlac");
                 // The lambda defers profile creation until a quality is chosen; building the
                 // dictionary itself never calls into the media API.
-                profiles[createAlac] = (q) =>
+                profiles[ProfileEx.Create("CreateAlac")] = (q) =>
                 {
                     // Any exception from the factory becomes null, so callers must check for null
                     // instead of catching.
                     try { return MediaEncodingProfile.CreateAlac(q); } catch (Exception) { return null; }
                 };
 
-                var createFlac = ProfileEx.Create("CreateFlac");
-                profiles[createFlac] = (q) =>
+                profiles[ProfileEx.Create("CreateFlac")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateFlac(q); } catch (Exception) { return null; }
                 };
 
-                var createM4a = ProfileEx.Create("CreateM4a");
-                profiles[createM4a] = (q) =>
+                profiles[ProfileEx.Create("CreateM4a")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateM4a(q); } catch (Exception) { return null; }
                 };
 
-                var createMp3 = ProfileEx.Create("CreateMp3");
-                profiles[createMp3] = (q) =>
+                profiles[ProfileEx.Create("CreateMp3")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateMp3(q); } catch (Exception) { return null; }
                 };
 
-                var createWav = ProfileEx.Create("CreateWav");
-                profiles[createWav] = (q) =>
+                profiles[ProfileEx.Create("CreateWav")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateWav(q); } catch (Exception) { return null; }
                 };
 
-                var createWma = ProfileEx.Create("CreateWma");
-                profiles[createWma] = (q) =>
+                profiles[ProfileEx.Create("CreateWma")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateWma(q); } catch (Exception) { return null; }
                 };
@@ -84,26 +78,22 @@ namespace dalnefen.Toolkit.Uwp.Transcoder
             {
                 var profiles = new Dictionary<string, Func<VideoEncodingQuality, MediaEncodingProfile>>();
 
-                var createAvi = ProfileEx.Create("CreateAvi");
-                profiles[createAvi] = (q) =>
+                profiles[ProfileEx.Create("CreateAvi")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateAvi(q); } catch (Exception) { return null; }
                 };
 
-                var createHevc = ProfileEx.Create("CreateHevc");
-                profiles[createHevc] = (q) =>
+                profiles[ProfileEx.Create("CreateHevc")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateHevc(q); } catch (Exception) { return null; }
                 };
 
-                var createMp4 = ProfileEx.Create("CreateMp4");
-                profiles[createMp4] = (q) =>
+                profiles[ProfileEx.Create("CreateMp4")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateMp4(q); } catch (Exception) { return null; }
                 };
 
-                var createWmv = ProfileEx.Create("CreateWmv");
-                profiles[createWmv] = (q) =>
+                profiles[ProfileEx.Create("CreateWmv")] = (q) =>
                 {
                     try { return MediaEncodingProfile.CreateWmv(q); } catch (Exception) { return null; }
                 };
