@@ -13,7 +13,7 @@ namespace dalnefen.Toolkit.Uwp
         public object Convert(object value, Type targetType, object parameter, string language)
         {
             // Any non-string value is judged by its ToString text, and null counts as empty.
-            var text = (value?.ToString() ?? string.Empty);
+            var text = value?.ToString() ?? string.Empty;
 
             if (parameter?.ToString() == "r")
             {

@@ -16,7 +16,7 @@ namespace dalnefen.Toolkit.Uwp
         {
             if (!AppInfo.ApiContractNumberPresent(6))
             {
-                return ("360°");
+                return "360°";
             }
 
             
