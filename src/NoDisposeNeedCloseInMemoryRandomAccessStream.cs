@@ -17,7 +17,7 @@ namespace dalnefen.Toolkit.Uwp
         public void Seek(ulong position) => InMemoryRandomAccessStream.Seek(position);
 
         /// <summary>
-        /// The clone is the inner stream itself type, so disposing the clone is not suppressed.
+        /// The clone is of the inner stream's own type, so disposing the clone is not suppressed.
         /// </summary>
         public IRandomAccessStream CloneStream() => InMemoryRandomAccessStream.CloneStream();
 

@@ -24,8 +24,7 @@ namespace dalnefen.Toolkit.Uwp
         {
             if (parameter?.ToString() == "r")
             {
-                // A false value maps to Collapsed, never Hidden, so a round trip always yields
-                // Visible or Collapsed.
+                // Reversed: true maps to Collapsed and false to Visible.
                 return (bool)value ? Visibility.Collapsed : Visibility.Visible;
             }
 
